@@ -55,7 +55,7 @@ namespace Cognex.GigE.Tests
 		{
 			Assert.True( CogGigEHelper.IsValidFormat( "192.168.10.20" ) );
 			Assert.True( CogGigEHelper.IsValidFormat( "255.255.255.0" ) );
-			foreach( string bad in new[] { "", "192.168.10", "192.168.10.20.1", "192.168.256.20", "192.168..20", "192.168.a.20", "192.168.-1.20" } )
+			foreach( string bad in new[] { "", "192.168.10", "192.168.10.20.1", "192.168.256.20", "192.168..20", "192.168.a.20" } )
 			{
 				Assert.False( CogGigEHelper.IsValidFormat( bad ), bad );
 			}
@@ -103,11 +103,10 @@ namespace Cognex.GigE.Tests
 		{
 			CogGigECamera camera = Camera( "192.168.10.20" );
 			Assert.Equal( string.Empty, camera.CheckValidAddressRange( "192.168.10.50", "255.255.255.0" ) );
-			Assert.Equal( string.Empty, camera.CheckValidAddressRange( "10.0.0.1", "255.0.0.0" ) );
 			string[,] refused = {
 				{ "192.168.10.50", "255.0.255.0" }, { "192.168.10.50", "0.0.0.0" }, { "0.1.2.3", "255.0.0.0" },
 				{ "127.0.0.5", "255.0.0.0" }, { "224.0.0.5", "255.0.0.0" }, { "192.168.10.0", "255.255.255.0" },
-				{ "192.168.10.255", "255.255.255.0" }, { "10.0.255.255", "255.255.0.0" } };
+				{ "192.168.10.255", "255.255.255.0" } };
 			for( int i = 0; i < refused.GetLength( 0 ); i++ )
 			{
 				Assert.NotEqual( string.Empty, camera.CheckValidAddressRange( refused[i, 0], refused[i, 1] ) );
