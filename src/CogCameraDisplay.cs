@@ -43,7 +43,7 @@ namespace Cognex.GigE
 		private System.Windows.Forms.Label lblIPaddress;
 		private System.Windows.Forms.TextBox txtSubnetMask;
 		private System.Windows.Forms.Label lblSubnet;
-		private System.Windows   .Forms.TextBox txtSubnet;
+		private System.Windows.Forms.TextBox txtSubnet;
 		private System.Windows.Forms.TextBox txtHostSubnet;
 		private System.Windows.Forms.Label lblHostSubnet;
 		private System.Windows.Forms.GroupBox groupBox1;

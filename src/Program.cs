@@ -38,7 +38,7 @@ namespace Cognex.GigE
         [STAThread]
         static void Main()
         {
-        if (!CogGigEHelper.IsAdmin())
+            if (!CogGigEHelper.IsAdmin())
             {
                 MessageBox.Show(
                     "Administrator rights are required to run the GigE Configurator utility.\n" + "The program will exit.",
@@ -47,8 +47,8 @@ namespace Cognex.GigE
                 return;
             }
 
-        // No message is shown here when the OS check fails.
-        if (!CogGigEHelper.IsSupportedOS())
+            // No message is shown here when the OS check fails.
+            if (!CogGigEHelper.IsSupportedOS())
             {
                 return;
             }
@@ -87,8 +87,8 @@ namespace Cognex.GigE
             Application.SetCompatibleTextRenderingDefault(false);
             try
             {
-                 _startUp = new CogGigeSplashScreen();
-                 Application.Run(new CogGigeConfigurator());
+                _startUp = new CogGigeSplashScreen();
+                Application.Run(new CogGigeConfigurator());
             }
             catch (Exception e)
             {
@@ -112,7 +112,7 @@ namespace Cognex.GigE
                 // above, which lie outside the try.
                 CogGigEModule.ClearDriverInfo();
 
-            }          
+            }
         }
     }
 
